@@ -991,7 +991,8 @@ namespace ScanClient
             UpdatePathConfig("imagePath", ArrPath[0]);                         //Update the path to the Xml file
             UpdatePathConfig("filePath", ArrPath[1]);                          //Update the path to the Xml file
             UpdatePathConfig("upgradeFolder", ArrPath[2]);                     //Update the path to the Xml file
-            Application.Exit();
+            if (e.CloseReason != CloseReason.ApplicationExitCall)   //Under Mono, Application.Exit raises FormClosing again
+                Application.Exit();
         }
         /// <summary>
         /// Receive the picture data

@@ -14,4 +14,9 @@ namespace ScanClient {
 		ACK = 0x06,
 		ENQ = 0x05
 	}
+	enum SCANDEVICETYPE {
+		VS,
+		SUPERCOM,
+		XML
+	}
 }
