@@ -32,8 +32,8 @@ sealed class ScannerWindow : IDisposable
         WaitForScan();
     }
 
-    public string Label => Find<Label>("DeviceInfoLabel").Text;
-    public string Result => Find<TextBox>("AnalyseResulttextBox").Text;
+    public string Label => OnUi(() => Find<Label>("DeviceInfoLabel").Text);
+    public string Result => OnUi(() => Find<TextBox>("AnalyseResulttextBox").Text);
 
     public T Find<T>(string name) where T : Control => (T)Form.Controls.Find(name, true)[0];
 
@@ -50,7 +50,7 @@ sealed class ScannerWindow : IDisposable
             if (found.Length > 0)
                 ((Button)found[0]).PerformClick();
             else
-                MenuItems(Form.MainMenuStrip.Items).First(i => i.Text == name).PerformClick();
+                MenuItem(name).PerformClick();
         }));
         var answered = new List<Form>();
         foreach (var answer in answers)
@@ -77,11 +77,16 @@ sealed class ScannerWindow : IDisposable
     /// <summary>Waits until the scan that the window started has found its devices.</summary>
     public void WaitForScan()
     {
-        var scanner = (Thread)Field("AutoConnectThread");
-        WaitFor(() => Label != "" && (scanner.ThreadState & ThreadState.WaitSleepJoin) != 0);
+        var scanner = (Thread)WaitFor(() => Field("AutoConnectThread"));
+        try { WaitFor(() => Label != "" && (scanner.ThreadState & ThreadState.WaitSleepJoin) != 0); }
+        catch (TimeoutException) { throw new TimeoutException("scan not finished: label=" + Label + " state=" + scanner.ThreadState + " result=" + Result); }
     }
 
-    public void WaitForResult(string text) => WaitFor(() => Result.Contains(text));
+    public void WaitForResult(string text)
+    {
+        try { WaitFor(() => Result.Contains(text)); }
+        catch (TimeoutException) { throw new TimeoutException("no " + text + " in " + Result); }
+    }
 
     /// <summary>Closes the window as its user does; its threads, which wait on the shared event, end first.</summary>
     public void Close()
@@ -96,6 +101,8 @@ sealed class ScannerWindow : IDisposable
     }
 
     public void Dispose() => Close();
+
+    public ToolStripMenuItem MenuItem(string text) => MenuItems(Form.MainMenuStrip.Items).First(i => i.Text == text);
 
     static IEnumerable<ToolStripMenuItem> MenuItems(ToolStripItemCollection items) =>
         items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(MenuItems(i.DropDownItems)));

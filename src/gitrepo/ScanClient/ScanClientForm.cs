@@ -258,6 +258,7 @@ namespace ScanClient
         /// <param name="bflag"></param>
         private void ButtonState(bool bflag)
         {
+            if (Thread.CurrentThread.ManagedThreadId != mainThreadId) { BeginInvoke(new Action<bool>(ButtonState), bflag); return; }   //Under Mono, only the UI thread may change controls
             RestoreFactorybutton.Enabled =bflag;
             GetVersionbutton.Enabled = bflag;
             TriggerClickbutton.Enabled = bflag;
@@ -576,6 +577,7 @@ namespace ScanClient
         /// <param name="inputData"></param>
         private void SetText(string inputData)
         {
+            if (Thread.CurrentThread.ManagedThreadId != mainThreadId) { BeginInvoke(new Action<string>(SetText), inputData); return; }   //Under Mono, only the UI thread may change controls
             if (AnalyseResulttextBox.Text.Length >= Int16.MaxValue)
             {
                 AnalyseResulttextBox.Text = inputData;
@@ -1454,6 +1456,7 @@ namespace ScanClient
         /// <param name="str"></param>
         private void SetLabel(string str)
         {
+            if (Thread.CurrentThread.ManagedThreadId != mainThreadId) { BeginInvoke(new Action<string>(SetLabel), str); return; }   //Under Mono, only the UI thread may change controls
             DeviceInfoLabel.Text = str;
         }
         /// <summary>
