@@ -1158,7 +1158,7 @@ namespace ScanClient
             {
                 MessageBox.Show("Serial port is not opened,Please check if port is correct!", "Message", MessageBoxButtons.OK);
             }
-            if (strResultShow == CheckNewPlatform("ST,XSize = 0014H\r!\u0006", "*SE01S90CA200CHIDH,000CK!\u0006") || strResultShow == CheckNewPlatform("ST,XSize = 0014H\r!\u0006", "*SE01S90CA200CHIDH,000CK!\u0006"))
+            if (strResultShow == CheckNewPlatform("ST,XSize = 0014H\r!ACK Return", "*SE01S90CA200CHIDH,000CK!ACK Return") || strResultShow == CheckNewPlatform("ST,XSize = 0014H\r!ACK Return", "*SE01S90CA200CHIDH,000CK!ACK Return"))
             {
                 char[] CommandHeader1 = new char[3];     //命令头
                 char[] CommandBody1 = new char[1];       //命令体              
