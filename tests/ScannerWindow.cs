@@ -74,6 +74,16 @@ sealed class ScannerWindow : IDisposable
 
     public object Field(string name) => typeof(ClientMainForm).GetField(name, Private).GetValue(Form);
 
+    /// <summary>
+    /// Mono reads the program's .config once a process (RefreshSection does not read it again):
+    /// the next window reads it as a new start of the program would.
+    /// </summary>
+    public static void RereadSettings()
+    {
+        object system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", Private).GetValue(null);
+        system.GetType().GetField("cfg", Private).SetValue(system, null);
+    }
+
     /// <summary>Waits until the scan that the window started has found its devices.</summary>
     public void WaitForScan()
     {

@@ -239,6 +239,7 @@ namespace ScanClient
         public ClientMainForm()
         {
             InitializeComponent();
+            menuStrip1.Items.Add("About", null, delegate { using (AboutForm about = new AboutForm()) about.ShowDialog(this); });   //About screen
             Control.CheckForIllegalCrossThreadCalls = false;    //Disable the check for cross thread manipulation
             t.Elapsed += new System.Timers.ElapsedEventHandler(theout);//Register and process the time event
             t.AutoReset = true;
