@@ -190,7 +190,8 @@ static void command(const uint16_t *units, int count)
 static int pop(queue *q, unsigned char *buf, int len)
 {
     int n = (int)(q->len - q->pos) < len ? (int)(q->len - q->pos) : len;
-    memcpy(buf, q->bytes + q->pos, n > 0 ? n : 0);
+    if (n > 0)
+        memcpy(buf, q->bytes + q->pos, n);
     q->pos += n;
     return n;
 }

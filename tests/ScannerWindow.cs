@@ -88,15 +88,10 @@ sealed class ScannerWindow : IDisposable
     public void WaitForScan()
     {
         var scanner = (Thread)WaitFor(() => Field("AutoConnectThread"));
-        try { WaitFor(() => Label != "" && (scanner.ThreadState & ThreadState.WaitSleepJoin) != 0); }
-        catch (TimeoutException) { throw new TimeoutException("scan not finished: label=" + Label + " state=" + scanner.ThreadState + " result=" + Result); }
+        WaitFor(() => Label != "" && (scanner.ThreadState & ThreadState.WaitSleepJoin) != 0, () => "the scan, " + scanner.ThreadState + ": " + Result);
     }
 
-    public void WaitForResult(string text)
-    {
-        try { WaitFor(() => Result.Contains(text)); }
-        catch (TimeoutException) { throw new TimeoutException("no " + text + " in " + Result); }
-    }
+    public void WaitForResult(string text) => WaitFor(() => Result.Contains(text), () => text + " in " + Result);
 
     /// <summary>Closes the window as its user does; its threads, which wait on the shared event, end first.</summary>
     public void Close()
@@ -121,7 +116,7 @@ sealed class ScannerWindow : IDisposable
 
     void OnUi(Action a) => Form.Invoke(a);
 
-    public static T WaitFor<T>(Func<T> value)
+    public static T WaitFor<T>(Func<T> value, Func<string> what = null)
     {
         for (int i = 0; i < 200; i++)
         {
@@ -130,6 +125,6 @@ sealed class ScannerWindow : IDisposable
                 return v;
             Thread.Sleep(50);
         }
-        throw new TimeoutException("waited 10 s");
+        throw new TimeoutException("waited 10 s for " + what?.Invoke());
     }
 }
