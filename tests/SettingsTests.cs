@@ -56,6 +56,11 @@ public class SettingsTests
                 }), ScannerWindow.Press("No"));
                 Refresh(window, "Scan Device At Baudrate: 9600");
                 Assert.Equal("Fail!", window.Label);
+                said.Clear();
+                Action<Form> answer = box => ScannerWindow.Press(box.Controls.OfType<Button>().Any(b => b.Text == "No") ? "No" : "OK", said)(box);
+                window.Click("SettingsButton", Choose(settings => settings.ignoreHID.Checked = false), answer, answer);
+                Assert.StartsWith("Notice: Mouse or Keyboard maybe inactive", said[0]);
+                Assert.Equal("Restart The Program?", said[1]);
             }
         }
         finally

@@ -1499,6 +1499,10 @@ namespace ScanClient
                 useSpecifyCOM = sForm.specifyCOM.Checked;
                 specifyCOM = sForm.ComList.Text;
                 sForm.Close();
+                if (!ignoreHID & old)
+                {
+                    MessageBox.Show("Notice: Mouse or Keyboard maybe inactive cause software setting has been altered, in this case,\nyou should restart the device manually.", "Message", MessageBoxButtons.OK);
+                }
                 DialogResult res=MessageBox.Show("Restart The Program?", "Message", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 if (res == DialogResult.Yes)
                 {
@@ -1508,10 +1512,6 @@ namespace ScanClient
             else
             {
                 sForm.Close();
-            }
-            if (!ignoreHID & old)
-            {
-                MessageBox.Show("Notice: Mouse or Keyboard maybe inactive cause software setting has been altered, in this case,\nyou should restart the device manually.", "Message", MessageBoxButtons.OK);
             }
         }
         #endregion
