@@ -11,8 +11,6 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
-#include <mono/metadata/appdomain.h>
-#include <mono/metadata/object.h>
 
 enum { VS, SUPERCOM, XML };                 /* SCANDEVICETYPE */
 enum { ACK = 0x06, NAK = 0x15 };
@@ -30,7 +28,6 @@ static queue answer, data;                  /* command answers (BreReadW), scann
 static pthread_mutex_t queue_lock = PTHREAD_MUTEX_INITIALIZER;
 static pthread_mutex_t device_lock = PTHREAD_MUTEX_INITIALIZER;
 static int found, found_type;
-static uint32_t scan_event;
 
 static void push(queue *q, const void *bytes, size_t len)
 {
@@ -196,20 +193,8 @@ static int pop(queue *q, unsigned char *buf, int len)
     return n;
 }
 
-/* The named event "ScanDeviceEvent" that starts a scan, created in the calling Mono process. */
 int BreOpen(int ignoreVS, int ignoreHID, int deviceInsertDelay)
 {
-    if (!scan_event) {
-        MonoDomain *domain = mono_domain_get();
-        MonoClass *cls = mono_class_from_name(mono_get_corlib(), "System.Threading", "EventWaitHandle");
-        MonoMethod *ctor = mono_class_get_method_from_name(cls, ".ctor", 3);
-        MonoObject *event = mono_object_new(domain, cls);
-        MonoBoolean initialState = 0;
-        int32_t autoReset = 0;
-        void *args[] = { &initialState, &autoReset, mono_string_new(domain, "ScanDeviceEvent") };
-        mono_runtime_invoke(ctor, event, args, NULL);
-        scan_event = mono_gchandle_new(event, 0);
-    }
     return 1;
 }
 

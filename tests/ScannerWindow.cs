@@ -12,15 +12,20 @@ using ScanClient;
 /// </summary>
 sealed class ScannerWindow : IDisposable
 {
-    // Created first, as a virtual serial port program would, so that Load shows no notice.
-    static readonly EventWaitHandle scanDeviceEvent = new EventWaitHandle(false, EventResetMode.AutoReset, "ScanDeviceEvent");
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
     public readonly ClientMainForm Form;
     readonly Thread thread;
+    readonly EventWaitHandle parentEvent;
 
-    public ScannerWindow()
+    /// <summary>
+    /// Started by a virtual serial port program, the parent, which creates the scan event first;
+    /// or else without one, answering the dialogs of Load.
+    /// </summary>
+    public ScannerWindow(bool parent = true, params Action<Form>[] answers)
     {
+        if (parent)
+            parentEvent = new EventWaitHandle(false, EventResetMode.AutoReset, "ScanDeviceEvent");
         var created = new ManualResetEvent(false);
         ClientMainForm form = null;
         thread = new Thread(() => { form = new ClientMainForm(); created.Set(); Application.Run(form); });
@@ -29,6 +34,7 @@ sealed class ScannerWindow : IDisposable
         created.WaitOne();
         Form = form;
         WaitFor(() => Form.IsHandleCreated);
+        Answer(answers);
         WaitForScan();
     }
 
@@ -52,6 +58,12 @@ sealed class ScannerWindow : IDisposable
             else
                 MenuItem(name).PerformClick();
         }));
+        Answer(answers);
+        Form.EndInvoke(click);
+    }
+
+    void Answer(Action<Form>[] answers)
+    {
         var answered = new List<Form>();
         foreach (var answer in answers)
         {
@@ -60,7 +72,6 @@ sealed class ScannerWindow : IDisposable
             answered.Add(dialog);
             OnUi(() => answer(dialog));
         }
-        Form.EndInvoke(click);
     }
 
     /// <summary>Answers a message box with one of its buttons, keeping what it said.</summary>
@@ -93,7 +104,10 @@ sealed class ScannerWindow : IDisposable
 
     public void WaitForResult(string text) => WaitFor(() => Result.Contains(text), () => text + " in " + Result);
 
-    /// <summary>Closes the window as its user does; its threads, which wait on the shared event, end first.</summary>
+    /// <summary>
+    /// Closes the window as its user does; its threads, which wait on the shared event, end first, and
+    /// the event is gone with its last handle, as when the program and its parent have ended.
+    /// </summary>
     public void Close()
     {
         if (!thread.IsAlive)
@@ -103,6 +117,8 @@ sealed class ScannerWindow : IDisposable
         ((Thread)Field("DataSerialPortRecvThread")).Abort();
         Form.Invoke((Action)Form.Close);
         thread.Join();
+        ((EventWaitHandle)Field("scanDeviceEvent")).Dispose();
+        parentEvent?.Dispose();
     }
 
     public void Dispose() => Close();

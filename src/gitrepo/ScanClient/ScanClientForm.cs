@@ -207,7 +207,7 @@ namespace ScanClient
             if (ignoreVS)
             {
                 System.Windows.Forms.MessageBox.Show("Not Support Virtual Serial Port", "indicate", MessageBoxButtons.OK);
-                scanDeviceEvent = EventWaitHandle.OpenExisting("ScanDeviceEvent");
+                scanDeviceEvent = new EventWaitHandle(false, EventResetMode.AutoReset, "ScanDeviceEvent");
             }
             
             AutoConnectThread = new Thread(new ThreadStart(AutoConnectThreadProc));
