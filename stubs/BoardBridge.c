@@ -4,7 +4,7 @@
  * and simulates one barcode scanner: found over HID, or over the serial port SCANNER_PORT when that
  * port is specified. The scanner keeps a table of parameters, answers the commands that
  * ScanClient sends, scans the bytes of the file named by BOARDBRIDGE_BARCODE when decoding
- * starts, and captures the binary PGM (P5) picture named by BOARDBRIDGE_PICTURE.
+ * starts, and captures the binary PGM (P5) picture named by BOARDBRIDGE_PICTURE (NoImage without one).
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -88,9 +88,9 @@ static void capture(void)
         i++;
     }
     if (width <= 0 || height <= 0 || maxval <= 0 || maxval > 255 || len < i + width * height) {
-        push_text("", NAK);
+        push_text("NoImage_0_0_", ACK);
     } else {
-        snprintf(text, sizeof text, "NoImage_%ld_%ld_", width, height);
+        snprintf(text, sizeof text, "Image_%ld_%ld_", width, height);
         push_text(text, ACK);
         push(&data, pgm + i, width * height);
     }

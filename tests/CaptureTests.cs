@@ -38,12 +38,20 @@ public class CaptureTests
                 window.WaitForResult("image_5_3.ppm");
                 ScannerWindow.WaitFor(() => window.Find<Button>("CatchPictruebutton").Enabled);
 
-                Assert.Contains("NoImage_5_3_ACK Return", window.Result);
+                Assert.Contains("\r\nImage_5_3_ACK Return", window.Result);
                 Assert.Equal(new Size(Width, Height), window.Find<Panel>("CatchResultPanel").BackgroundImage.Size);
                 Assert.Equal(Grey.Concat(new byte[200]), File.ReadAllBytes(Path.Combine(folder, "image_5_3.ppm")));
                 using (var saved = new Bitmap(Path.Combine(folder, "image.bmp")))
                     for (int i = 0; i < Grey.Length; i++)
                         Assert.Equal(Color.FromArgb(Grey[i], Grey[i], Grey[i]).ToArgb(), saved.GetPixel(i % Width, i / Width).ToArgb());
+
+                // nothing in front of the scanner: it reports NoImage, and nothing is saved
+                File.Delete(picture);
+                File.Delete(Path.Combine(folder, "image.bmp"));
+                window.Click("CatchPictruebutton");
+                window.WaitForResult("Capture Finished");
+                Assert.Contains("NoImage_0_0_ACK Return", window.Result);
+                Assert.False(File.Exists(Path.Combine(folder, "image.bmp")));
             }
         }
         finally

@@ -1203,7 +1203,7 @@ namespace ScanClient
                             }
                             picture_length = int.Parse(wh[1]) * int.Parse(wh[2]);
                         }
-                        if ("NoImage" == wh[0] || "TimeOut" == wh[0] || backNowPicDataTextFlag)
+                        if (("NoImage" != wh[0] && "TimeOut" != wh[0]) || backNowPicDataTextFlag)
                         {
                             SetText("Picture Total Len: "+picture_length.ToString()+" bytes...");
                             byte[] picture_buff = new byte[picture_length + 200];
