@@ -84,6 +84,9 @@ namespace ScanClient
 				  ComList.Items.Add(SerialComm.GetValue(valueName[el]));
 
 				}
+				SerialComm.Close();
+				DeviceMap.Close();
+				Matchine.Close();
 				ComList.SelectedIndex = 0;
 			}
 			catch

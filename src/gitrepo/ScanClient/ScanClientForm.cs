@@ -1416,9 +1416,9 @@ namespace ScanClient
             XmlNodeList xnl = xn.ChildNodes;
             foreach (XmlNode node in xnl)
             {
-                value[0] = node.SelectSingleNode("imagePath").InnerXml;
-                value[1] = node.SelectSingleNode("filePath").InnerXml;
-                value[2] = node.SelectSingleNode("upgradeFolder").InnerXml;
+                value[0] = node.SelectSingleNode("imagePath").InnerText;
+                value[1] = node.SelectSingleNode("filePath").InnerText;
+                value[2] = node.SelectSingleNode("upgradeFolder").InnerText;
             }
             return value;
         }
@@ -1437,7 +1437,7 @@ namespace ScanClient
             XmlNodeList xnl = xn.ChildNodes;
             foreach (XmlNode node in xnl)
             {
-                node.SelectSingleNode(key).InnerXml = value;
+                node.SelectSingleNode(key).InnerText = value;
             }
             Doc.Save(strFileName);
         }
