@@ -4,7 +4,6 @@ namespace ScanClient
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public class AboutForm : Form
@@ -17,20 +16,17 @@ namespace ScanClient
         private Label VersionShowlabel;
         private Label ClickNetAddresslabel;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AboutForm()
         {
             this.components = null;
             this.InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ClickNetAddresslabel_Click(object sender, EventArgs e)
         {
             Process.Start("");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -40,7 +36,6 @@ namespace ScanClient
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.Companylabel = new Label();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using System.Runtime.CompilerServices;
 
 namespace ScanClient
 {
@@ -12,7 +11,6 @@ namespace ScanClient
         /// <summary>
         /// 应用程序的主入口点。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [STAThread]
         static void Main()
         {
@@ -38,13 +36,11 @@ namespace ScanClient
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             mutex.ReleaseMutex();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             MessageBox.Show(e.Exception.Message);

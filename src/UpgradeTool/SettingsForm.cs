@@ -2,20 +2,17 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using System.Runtime.CompilerServices;
 namespace ScanClient
 {
 	public class SettingsForm : System.Windows.Forms.Form
 	{
 		public int BaudRate 
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				int index = BaudRatcomboBox.SelectedIndex;
 				baudRate = allBaudRate[index];//查表，获取相应的波特率
 				return baudRate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				//查表，将参数中的波特率值选中于界面中
 				baudRate = 0;
@@ -37,7 +34,6 @@ namespace ScanClient
 		}
 		int baudRate;
 		int[] allBaudRate;	//所有可选用的波特率保存在该表中
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsForm()
 		{
 			baudRate = 115200;
@@ -54,18 +50,15 @@ namespace ScanClient
 			GetPort();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
 
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void label1_Click(object sender, System.EventArgs e)
 		{
 		
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GetPort()
 		{
 			try
@@ -95,13 +88,11 @@ namespace ScanClient
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SettingsForm_Load(object sender, System.EventArgs e)
 		{
 			specifyCOM_CheckedChanged(null, null);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void specifyCOM_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (specifyCOM.Checked == true)
@@ -126,7 +117,6 @@ namespace ScanClient
 		/// <summary>
 		/// 清理所有正在使用的资源。
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -144,7 +134,6 @@ namespace ScanClient
 		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
 		/// 此方法的内容。
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			this.BaudRatcomboBox = new System.Windows.Forms.ComboBox();

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 namespace ScanClient
 {
 	public class UseInterfaceClass
@@ -28,7 +27,6 @@ namespace ScanClient
 		[DllImport("BoardBridge.dll", CallingConvention = CallingConvention.Cdecl)] 
 		public static extern bool BreUnlockDevice();
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public UseInterfaceClass()
 		{
 		}
