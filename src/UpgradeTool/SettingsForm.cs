@@ -65,8 +65,8 @@ namespace ScanClient
 			{
 				RegistryKey RootKey = Registry.LocalMachine;
 
-				RegistryKey Matchine = RootKey.OpenSubKey("HARDWARE");
-				RegistryKey DeviceMap = Matchine.OpenSubKey("DEVICEMAP");
+				RegistryKey Hardware = RootKey.OpenSubKey("HARDWARE");
+				RegistryKey DeviceMap = Hardware.OpenSubKey("DEVICEMAP");
 				RegistryKey SerialComm = DeviceMap.OpenSubKey("SERIALCOMM");
 				string[] valueName = SerialComm.GetValueNames();
 				int valueCount = SerialComm.ValueCount;
@@ -79,7 +79,7 @@ namespace ScanClient
 				}
 				SerialComm.Close();
 				DeviceMap.Close();
-				Matchine.Close();
+				Hardware.Close();
 				ComList.SelectedIndex = 0;
 			}
 			catch
