@@ -332,7 +332,7 @@ namespace ScanClient
                         throw new Exception("Receive Error");
                     }
                     response[i] = sz; 
-                    if (response[i] == Convert.ToChar(6) || response[i] == Convert.ToChar(5) || response[i] == Convert.ToChar(21))
+                    if (response[i] == (char)end_char.ACK || response[i] == (char)end_char.ENQ || response[i] == (char)end_char.NAK)
                     {
                         validLen = i + 1;
                         break; //to the end ACK NCK return
@@ -427,15 +427,15 @@ namespace ScanClient
                     strResult[i] = recieve[i];
                 }
                 String strResultChar = new string(strResult);
-                if (recieve[mlenght - 1] == Convert.ToChar(6))
+                if (recieve[mlenght - 1] == (char)end_char.ACK)
                 {
                     responseStatus = "ACK Return";
                 }
-                if (recieve[mlenght - 1] == Convert.ToChar(5))
+                if (recieve[mlenght - 1] == (char)end_char.ENQ)
                 {
                     responseStatus = "NCK Return";
                 }
-                if (recieve[mlenght - 1] == Convert.ToChar(21))
+                if (recieve[mlenght - 1] == (char)end_char.NAK)
                 {
                     responseStatus = "Error Return";
                 }
@@ -471,7 +471,7 @@ namespace ScanClient
                         throw new Exception("Receive Error");
                     }
                     szValue[len] = sz;
-                    if (szValue[len] == Convert.ToChar(6) || szValue[len] == Convert.ToChar(5) || szValue[len] == Convert.ToChar(21))
+                    if (szValue[len] == (char)end_char.ACK || szValue[len] == (char)end_char.ENQ || szValue[len] == (char)end_char.NAK)
                     {
                         len++;
                         break; //to the end ACK NCK return
