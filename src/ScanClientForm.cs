@@ -43,7 +43,7 @@ namespace ScanClient
         int curDeviceIdx = 0;
         bool isInUpgradeState = false;
         bool exitUpgradeStateFinished = true;
-        int charAnalyseFormat = 0;
+        AnalyseFormat charAnalyseFormat = AnalyseFormat.UTF;
         SerialPort DataSerialPort = new SerialPort();
         char[] m_bSendBuff;
         string strResultShow;
@@ -513,11 +513,11 @@ namespace ScanClient
         /// </summary>
         unsafe private void DataSerialPortRecvScanData()
         {
-            if (charAnalyseFormat == 0 || charAnalyseFormat == 2)
+            if (charAnalyseFormat == AnalyseFormat.UTF || charAnalyseFormat == AnalyseFormat.GBK)
             {   //If UTF8 or GB2312 encoded, first receive as UTF8
                 DataSerialPort.Encoding = Encoding.UTF8;
             }
-            else if (charAnalyseFormat == 1)
+            else if (charAnalyseFormat == AnalyseFormat.UNICODE)
             {   //If it is Unicode encoded, first receive as Unicode
                 DataSerialPort.Encoding = Encoding.Unicode;
             }
@@ -546,16 +546,16 @@ namespace ScanClient
                                 recvBytesT[i] = 32;
                             }
                         }
-                        if (charAnalyseFormat == 0)
+                        if (charAnalyseFormat == AnalyseFormat.UTF)
                         {
                             receiveString = Encoding.UTF8.GetString(recvBytesT);
                         }
-                        else if (charAnalyseFormat == 2)
+                        else if (charAnalyseFormat == AnalyseFormat.GBK)
                         {
                             byte[] recvGBKBytes = Encoding.Convert(Encoding.GetEncoding("GB2312"), Encoding.UTF8, recvBytesT);
                             receiveString = Encoding.UTF8.GetString(recvGBKBytes);
                         }
-                        else if (charAnalyseFormat == 1)
+                        else if (charAnalyseFormat == AnalyseFormat.UNICODE)
                         {
                             receiveString = Encoding.Unicode.GetString(recvBytesT);
                         }
@@ -625,7 +625,7 @@ namespace ScanClient
         /// <param name="e"></param>
         private void uTF8ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            charAnalyseFormat = 0;
+            charAnalyseFormat = AnalyseFormat.UTF;
             uTF8ToolStripMenuItem.Image = global::ScanClient.Properties.Resources.good_or_tick;
             uNICODEToolStripMenuItem.Image = null;
             gBKToolStripMenuItem.Image = null;
@@ -637,7 +637,7 @@ namespace ScanClient
         /// <param name="e"></param>
         private void uNICODEToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            charAnalyseFormat = 1;
+            charAnalyseFormat = AnalyseFormat.UNICODE;
             uNICODEToolStripMenuItem.Image = global::ScanClient.Properties.Resources.good_or_tick;
             uTF8ToolStripMenuItem.Image = null;
             gBKToolStripMenuItem.Image = null;
@@ -649,7 +649,7 @@ namespace ScanClient
         /// <param name="e"></param>
         private void gBKToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            charAnalyseFormat = 2;
+            charAnalyseFormat = AnalyseFormat.GBK;
             gBKToolStripMenuItem.Image = global::ScanClient.Properties.Resources.good_or_tick;
             uTF8ToolStripMenuItem.Image = null;
             uNICODEToolStripMenuItem.Image = null;
